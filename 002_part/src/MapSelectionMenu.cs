@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MapSelectionMenu : MonoBehaviour
+{
+	private BrainScript theBrain;
+
+	public GUIStyle fon;
+
+	public GUIStyle map1;
+
+	public GUIStyle map2;
+
+	public GUIStyle back;
+
+	public GUIStyle coming;
+
+	public int window;
+
+	public GUISkin skin;
+
+	public MapSelectionMenu()
+	{
+	}
+
+	public virtual void Awake()
+	{
+		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.skin = skin;
+		if (window == 0)
+		{
+			GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, fon);
+		}
+		if (window == 0)
+		{
+			AutoResize(480, 320);
+			if (GUI.Button(new Rect((float)12, (float)285, (float)75, (float)25), string.Empty, back))
+			{
+				Application.LoadLevel(1);
+			}
+			if (GUI.Button(new Rect((float)30, (float)68, (float)195, (float)210), string.Empty, map1))
+			{
+				theBrain.type = 1;
+				Application.LoadLevel(3);
+			}
+			if (GUI.Button(new Rect((float)255, (float)68, (float)195, (float)210), string.Empty, map2))
+			{
+				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.racinggame&hl=en");
+				Application.LoadLevel(3);
+			}
+		}
+	}
+
+	public static void AutoResize(int screenWidth, int screenHeight)
+	{
+		Vector2 v = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(v.x, v.y, 1f));
+	}
+}
