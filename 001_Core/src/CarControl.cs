@@ -140,7 +140,7 @@ public class CarControl : MonoBehaviour {
 	void Start ()
 	{
 		AdmobAd.Instance ().LoadInterstitialAd (true);
-		if (PlayerPrefs.HasKey ("carindex")) {
+		if (PlayerPrefs.HasKey ("carIndex")) {
 			if (PlayerPrefs.GetInt ("carIndex") == carIndex) {
 				human = true;
 			} else {
