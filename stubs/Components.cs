@@ -17,6 +17,8 @@ namespace UnityEngine {
 
 	public struct WheelFrictionCurve {
 		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+
+		public override string ToString() { return "(extremum " + extremumValue + ", asymptote " + asymptoteValue + ")"; }
 	}
 
 	public class WheelCollider : Collider {

@@ -72,8 +72,7 @@ namespace UnityEngine {
 		}
 
 		static float Degrees(double radians) {
-			float d = (float)(radians * 180 / Math.PI) % 360;
-			return d < 0 ? d + 360 : d;
+			return ((float)(radians * 180 / Math.PI) + 360) % 360;
 		}
 
 		internal Quaternion inverse { get { return new Quaternion(-x, -y, -z, w); } }

@@ -699,30 +699,30 @@ public class CarControl : MonoBehaviour {
 				}
 			}
 				if (RelativeWaypointPosition.magnitude < 5f) {
-					currentWaypoint = Random.Range(0, target.Length-1);
+					currentWaypoint = Random.Range(0, target.Length);
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 					if (!target[currentWaypoint].gameObject.GetComponent<CarControl>().isAlife){
-						currentWaypoint = Random.Range(0, target.Length-1);
+						currentWaypoint = Random.Range(0, target.Length);
 					}
 				}
 		} 
