@@ -119,7 +119,7 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return position; } set { position = value; } }
 		public Quaternion rotation { get { return rot; } set { rot = value.normalized; } }
 		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-		public Vector3 eulerAngles { get { return rot.eulerAngles; } }
+		public Vector3 eulerAngles { get { return rot.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		public Vector3 InverseTransformPoint(Vector3 point) { return InverseTransformDirection(point - position); }
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }

@@ -241,6 +241,14 @@ public class CoreTests : Game {
 		Assert.Equal(16f, camera.position.z, 3);
 		Assert.Equal(0f, camera.eulerAngles.y, 3);
 		Assert.Equal(Mathf.Abs((float)System.Math.Asin(0.06 / 4.00045) * 57.29578f), camera.eulerAngles.x, 2);
+		Run("set car2 eulerAngles 0 90 0", "frame 10");
+		float yaw = camera.eulerAngles.y;
+		Assert.InRange(yaw, 1f, 89f);
+		Run("frame 200");
+		Assert.True(camera.eulerAngles.y > yaw);
+		Assert.Equal(90f, camera.eulerAngles.y, 0);
+		Assert.Equal(6f, camera.position.x, 2);
+		Assert.Equal(20f, camera.position.z, 2);
 	}
 
 	[Theory]
