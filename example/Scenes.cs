@@ -20,7 +20,7 @@ public static class Scenes {
 	};
 
 	static Scenes() {
-		foreach (int race in Enumerable.Range(5, 10).Concat(Enumerable.Range(21, 5))) builders.Add(race.ToString(), Track);
+		foreach (int race in Enumerable.Range(5, 10).Concat(Enumerable.Range(21, 6))) builders.Add(race.ToString(), Track);
 	}
 
 	static T Add<T>(string name) where T : Component, new() {

@@ -149,8 +149,12 @@ public class CoreTests : Game {
 		CarControl car = Get<CarControl>("car1");
 		Assert.Equal(90f, car.hitPoints);
 		Assert.Equal(new Vector3(0, 0, 21), Host.Find("sparks(Clone)").transform.position);
-		Assert.Equal(182f, Get<GUITexture>("healthBarColor").pixelInset.width);
+		Assert.Equal(20f, Get<GUITexture>("healthBarColor").pixelInset.width);
+		Assert.False(Host.Find("car1.smoke").activeSelf);
+		Run("set car1 hitPoints 10", "frame");
+		Assert.True(Host.Find("car1.smoke").activeSelf);
 		Run("set car1 hitPoints -5", "frame 2");
+		Assert.False(Host.Find("car1.smoke").activeSelf);
 		Assert.False(car.isAlife);
 		Assert.True(Host.Find("car1.fire").activeSelf);
 		Assert.Equal(0f, car.inputTorque);
@@ -253,8 +257,8 @@ public class CoreTests : Game {
 
 	[Theory]
 	[InlineData(false, "car0")]
-	[InlineData(true, "car1")]
-	public void SelectCarScriptTargetsItsCarOnceACarWasSaved(bool saved, string car) {
+	[InlineData(true, "car2")]
+	public void SelectCarScriptTargetsTheSavedCar(bool saved, string car) {
 		Play("loading", "set selectCar carIndex 1", saved ? "pref carIndex 2" : "status");
 		Get<setTargetCar>("mainCamera").enabled = false;
 		Run("frame");

@@ -68,6 +68,9 @@ public class MenuTests : Game {
 		Play("0", "load 3", "click 100 100", "frame");
 		Assert.Equal(1, Brain.selectedrace);
 		Assert.Equal("5", Level);
+		Run("load 3", "click 700 450", "frame");
+		Assert.Equal(16, Brain.selectedrace);
+		Assert.Equal("26", Level);
 		Run("load 3", "click 130 668", "frame");
 		Assert.Contains("level 3", Output);
 	}

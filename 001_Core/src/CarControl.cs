@@ -281,7 +281,7 @@ public class CarControl : MonoBehaviour {
 			}
 		}
 		if (human) {
-						healthBarColor.pixelInset = new Rect (Screen.width / 2 - 380, Screen.height / 2 - 50, Mathf.Round (200 - hitPoints / 5), 30);
+						healthBarColor.pixelInset = new Rect (Screen.width / 2 - 380, Screen.height / 2 - 50, Mathf.Round (200 - hitPoints * 2), 30);
 				} 
 
 	}
@@ -299,7 +299,7 @@ public class CarControl : MonoBehaviour {
 			smoke.SetActive(false);
 			hitPoints = -1;
 		}
-		if (hitPoints < 200) {
+		else if (hitPoints < 20) {
 			smoke.SetActive(true);
 		}
 	}
@@ -347,7 +347,7 @@ public class CarControl : MonoBehaviour {
 							wCol.motorTorque = 0;
 							wCol.brakeTorque = maxBrake;
 						} else {
-							wCol.brakeTorque = 0;	
+							if (wCol.brakeTorque < 1000000000f) wCol.brakeTorque = 0;	
 							isBrakeRelease = false;
 						}
 					}
@@ -734,7 +734,7 @@ public class CarControl : MonoBehaviour {
 
 			} else if (Time.time - stopTime > stopCount && !isRear){
 				inputTorque = -1;
-				inputSteer = Random.Range(-1, 1);
+				inputSteer = Random.Range(-1, 2);
 				isRear = true;
 				rearTime = Time.time;
 			}

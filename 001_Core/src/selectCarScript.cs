@@ -8,8 +8,8 @@ public class selectCarScript : MonoBehaviour {
 	void Start() {
 		
 		if(PlayerPrefs.HasKey("carIndex")) {
-			// Runs only when a car was saved. The target comes from this component's carIndex
-			// field.
+			// Runs only when a car was saved. The target is the saved car.
+			carIndex = PlayerPrefs.GetInt("carIndex");
 			camera.gameObject.GetComponent< followTargetCar >().target = cars[carIndex].transform;
 		}
 	}

@@ -268,13 +268,13 @@ public class MapChanger : MonoBehaviour
 		}
 		if (theBrain.starr16 == 0 && GUI.Button(new Rect((float)230, (float)170, (float)70, (float)70), string.Empty, map16st0))
 		{
-			theBrain.selectedrace = 15;
-			Application.LoadLevel(25);
+			theBrain.selectedrace = 16;
+			Application.LoadLevel(26);
 		}
 		if (theBrain.starr16 == 3 && GUI.Button(new Rect((float)230, (float)170, (float)70, (float)70), string.Empty, map16st3))
 		{
-			theBrain.selectedrace = 15;
-			Application.LoadLevel(25);
+			theBrain.selectedrace = 16;
+			Application.LoadLevel(26);
 		}
 		if (GUI.Button(new Rect((float)12, (float)285, (float)75, (float)25), string.Empty, back))
 		{
