@@ -43,16 +43,16 @@ public class CarSelectEightMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, fon);
+		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fon);
 		if (window == 0)
 		{
 			GUI.skin = style;
 			AutoResize(480, 320);
-			if (GUI.Button(new Rect((float)12, (float)285, (float)75, (float)25), string.Empty, back))
+			if (GUI.Button(new Rect(12, 285, 75, 25), string.Empty, back))
 			{
 				Application.LoadLevel(3);
 			}
-			if (GUI.Button(new Rect((float)380, (float)285, (float)75, (float)25), string.Empty, car1))
+			if (GUI.Button(new Rect(380, 285, 75, 25), string.Empty, car1))
 			{
 				theBrain.selectedPlayerCar = 8;
 				Application.LoadLevel(4);
@@ -60,8 +60,8 @@ public class CarSelectEightMenu : MonoBehaviour
 			if (window == 4)
 			{
 				AutoResize(480, 320);
-				GUI.Box(new Rect((float)115, (float)111, (float)250, (float)98), string.Empty, sloadscr);
-				if (GUI.Button(new Rect((float)190, (float)183, (float)100, (float)50), string.Empty, back))
+				GUI.Box(new Rect(115, 111, 250, 98), string.Empty, sloadscr);
+				if (GUI.Button(new Rect(190, 183, 100, 50), string.Empty, back))
 				{
 					window = 0;
 				}
@@ -71,7 +71,7 @@ public class CarSelectEightMenu : MonoBehaviour
 
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
-		Vector2 v = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+		Vector2 v = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(v.x, v.y, 1f));
 	}
 }

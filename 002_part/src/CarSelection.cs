@@ -53,58 +53,58 @@ public class CarSelection : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, fon);
+		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fon);
 		if (window == 0)
 		{
 			GUI.skin = style;
 			AutoResize(480, 320);
-			if (GUI.Button(new Rect((float)12, (float)285, (float)75, (float)25), string.Empty, back))
+			if (GUI.Button(new Rect(12, 285, 75, 25), string.Empty, back))
 			{
 				Application.LoadLevel(1);
 			}
-			if (GUI.Button(new Rect((float)15, (float)53, (float)105, (float)97), string.Empty, car1))
+			if (GUI.Button(new Rect(15, 53, 105, 97), string.Empty, car1))
 			{
 				theBrain.selectedPlayerCar = 1;
 				Application.LoadLevel(15);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)129, (float)53, (float)105, (float)97), string.Empty, car2))
+			if (GUI.Button(new Rect(129, 53, 105, 97), string.Empty, car2))
 			{
 				theBrain.selectedPlayerCar = 2;
 				Application.LoadLevel(16);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)243, (float)53, (float)105, (float)97), string.Empty, car3))
+			if (GUI.Button(new Rect(243, 53, 105, 97), string.Empty, car3))
 			{
 				theBrain.selectedPlayerCar = 3;
 				Application.LoadLevel(17);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)356, (float)53, (float)105, (float)97), string.Empty, car4))
+			if (GUI.Button(new Rect(356, 53, 105, 97), string.Empty, car4))
 			{
 				theBrain.selectedPlayerCar = 4;
 				Application.LoadLevel(18);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)15, (float)163, (float)105, (float)97), string.Empty, car5))
+			if (GUI.Button(new Rect(15, 163, 105, 97), string.Empty, car5))
 			{
 				theBrain.selectedPlayerCar = 5;
 				Application.LoadLevel(19);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)129, (float)163, (float)105, (float)97), string.Empty, car6))
+			if (GUI.Button(new Rect(129, 163, 105, 97), string.Empty, car6))
 			{
 				theBrain.selectedPlayerCar = 6;
 				Application.LoadLevel(20);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)243, (float)163, (float)105, (float)97), string.Empty, car7))
+			if (GUI.Button(new Rect(243, 163, 105, 97), string.Empty, car7))
 			{
 				theBrain.selectedPlayerCar = 7;
 				Application.LoadLevel(32);
 				window = 5;
 			}
-			if (GUI.Button(new Rect((float)356, (float)163, (float)105, (float)97), string.Empty, car8))
+			if (GUI.Button(new Rect(356, 163, 105, 97), string.Empty, car8))
 			{
 				theBrain.selectedPlayerCar = 8;
 				Application.LoadLevel(33);
@@ -113,15 +113,15 @@ public class CarSelection : MonoBehaviour
 			if (window == 4)
 			{
 				AutoResize(480, 320);
-				GUI.Box(new Rect((float)115, (float)111, (float)250, (float)98), string.Empty, sloadscr);
-				if (GUI.Button(new Rect((float)190, (float)183, (float)100, (float)50), string.Empty, back))
+				GUI.Box(new Rect(115, 111, 250, 98), string.Empty, sloadscr);
+				if (GUI.Button(new Rect(190, 183, 100, 50), string.Empty, back))
 				{
 					window = 0;
 				}
 			}
 			if (window == 5)
 			{
-				GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, fon3);
+				GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fon3);
 				if (window == 5)
 				{
 					AutoResize(480, 320);
@@ -132,7 +132,7 @@ public class CarSelection : MonoBehaviour
 
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
-		Vector2 v = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+		Vector2 v = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(v.x, v.y, 1f));
 	}
 }

@@ -34,21 +34,21 @@ public class MapSelectionMenu : MonoBehaviour
 		GUI.skin = skin;
 		if (window == 0)
 		{
-			GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, fon);
+			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, fon);
 		}
 		if (window == 0)
 		{
 			AutoResize(480, 320);
-			if (GUI.Button(new Rect((float)12, (float)285, (float)75, (float)25), string.Empty, back))
+			if (GUI.Button(new Rect(12, 285, 75, 25), string.Empty, back))
 			{
 				Application.LoadLevel(1);
 			}
-			if (GUI.Button(new Rect((float)30, (float)68, (float)195, (float)210), string.Empty, map1))
+			if (GUI.Button(new Rect(30, 68, 195, 210), string.Empty, map1))
 			{
 				theBrain.type = 1;
 				Application.LoadLevel(3);
 			}
-			if (GUI.Button(new Rect((float)255, (float)68, (float)195, (float)210), string.Empty, map2))
+			if (GUI.Button(new Rect(255, 68, 195, 210), string.Empty, map2))
 			{
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.racinggame&hl=en");
 				Application.LoadLevel(3);
@@ -58,7 +58,7 @@ public class MapSelectionMenu : MonoBehaviour
 
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
-		Vector2 v = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+		Vector2 v = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(v.x, v.y, 1f));
 	}
 }

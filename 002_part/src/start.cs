@@ -14,7 +14,7 @@ public class start : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (window == 0 && GUI.Button(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, style))
+		if (window == 0 && GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, style))
 		{
 			Application.LoadLevel(1);
 		}
