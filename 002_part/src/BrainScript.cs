@@ -41,8 +41,4 @@ public class BrainScript : MonoBehaviour
 	public int starr15;
 
 	public int starr16;
-
-	public BrainScript()
-	{
-	}
 }

@@ -32,10 +32,6 @@ public class CarSelectEightMenu : MonoBehaviour
 
 	public int nothavemoney;
 
-	public CarSelectEightMenu()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

@@ -32,10 +32,6 @@ public class CarSelectSevenMenu : MonoBehaviour
 
 	public int nothavemoney;
 
-	public CarSelectSevenMenu()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

@@ -42,10 +42,6 @@ public class CarSelection : MonoBehaviour
 
 	public int nothavemoney;
 
-	public CarSelection()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class GroundResetter : MonoBehaviour
 {
-	public GroundResetter()
-	{
-	}
-
 	public virtual void Update()
 	{
 		if (!(transform.position.y >= 9f))

@@ -98,10 +98,6 @@ public class MapChanger : MonoBehaviour
 
 	public GUIStyle boxstyle;
 
-	public MapChanger()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

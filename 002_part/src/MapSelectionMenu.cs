@@ -20,10 +20,6 @@ public class MapSelectionMenu : MonoBehaviour
 
 	public GUISkin skin;
 
-	public MapSelectionMenu()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

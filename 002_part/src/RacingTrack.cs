@@ -28,10 +28,6 @@ public class RacingTrack : MonoBehaviour
 
 	public float zpos1;
 
-	public RacingTrack()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		theBrain = (BrainScript)UnityEngine.Object.FindObjectOfType(typeof(BrainScript));

@@ -8,10 +8,6 @@ public class start : MonoBehaviour
 
 	public GUIStyle style;
 
-	public start()
-	{
-	}
-
 	public virtual void OnGUI()
 	{
 		if (window == 0 && GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, style))
