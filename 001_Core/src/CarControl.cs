@@ -276,7 +276,7 @@ public class CarControl : MonoBehaviour {
 			if (contPointCoord.y > -0.4f) {
 				hitPoints -= Mathf.Abs ((contPointCoord.z - 2) * 10);
 				
-				GameObject spark = Instantiate (sparks, point, transform.rotation) as GameObject;
+				Instantiate (sparks, point, transform.rotation);
 				
 			}
 		}

@@ -180,8 +180,7 @@ public class changeCarScript : MonoBehaviour {
 		
 		
 		// lockedCars must have a character for every car index, or the lookup throws.
-		char[] lockedArray = new char [6];
-		lockedArray = lockedCars.ToCharArray();
+		char[] lockedArray = lockedCars.ToCharArray();
 		if(lockedArray[carIndex]=='0') {
 			lockedText.SetActive(true);
 			isLocked = true;
