@@ -142,17 +142,17 @@ public class TrailerControl : MonoBehaviour {
 
 
 	public void CalculateStiffness() {
-		Vector3 wheenVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
+		Vector3 relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
 
 		// CALCULATING WHEel SPEED
 		carSpeedKPH = wColAll[0].rpm * wColAll[0].radius * 2 * 3.14f * 60 / 1000; // Calculating wheel speed
 
-		float speedSqr = wheenVelocity.x * wheenVelocity.x;
-		float speedSqr2 = wheenVelocity.z * wheenVelocity.z;
+		float sqrVelx = relativeVelocity.x * relativeVelocity.x;
+		float sqrVelz = relativeVelocity.z * relativeVelocity.z;
 
 		// When slow and barely sliding, side grip rises as speed falls. At 10 km/h it is 250 /
 		// 125. The zero check keeps the division safe.
-		if (Mathf.Abs(carSpeedKPH) < 15 && Mathf.Abs(speedSqr) < 2) {
+		if (Mathf.Abs(carSpeedKPH) < 15 && Mathf.Abs(sqrVelx) < 2) {
 		
 			if(carSpeedKPH!=0) {
 				wfcS.extremumValue = 2500 / Mathf.Abs(carSpeedKPH);
@@ -166,20 +166,20 @@ public class TrailerControl : MonoBehaviour {
 		} else {
 			// Above that, side grip drops by the squared sideways speed. At 10 m/s that is 300 -
 			// 100 = 200.
-			wfcS.extremumValue = Mathf.Clamp(frictionSidewaysExtremumValue-speedSqr,0,frictionSidewaysExtremumValue);
-			wfcS.asymptoteValue = Mathf.Clamp(frictionSidewaysExtremumValue/2-speedSqr/2,0,frictionSidewaysExtremumValue/2);
+			wfcS.extremumValue = Mathf.Clamp(frictionSidewaysExtremumValue-sqrVelx,0,frictionSidewaysExtremumValue);
+			wfcS.asymptoteValue = Mathf.Clamp(frictionSidewaysExtremumValue/2-sqrVelx/2,0,frictionSidewaysExtremumValue/2);
 		}
 			
 			
 		// When nearly stopped with no input, strong forward grip holds the trailer in place.
-		// Otherwise forward grip also falls with the sideways speedSqr.
-		if (Mathf.Abs(speedSqr2) < 1 && inputTorque == 0) {
+		// Otherwise forward grip also falls with the sideways sqrVelx.
+		if (Mathf.Abs(sqrVelz) < 1 && inputTorque == 0) {
 			wfcF.extremumValue = 2500;
 			wfcF.asymptoteValue = 1250;
 
 		} else {
-			wfcF.extremumValue = Mathf.Clamp(frictionForwardExtremumValue-speedSqr,0,frictionForwardExtremumValue);
-			wfcF.asymptoteValue = Mathf.Clamp(frictionForwardExtremumValue/2-speedSqr/2,0,frictionForwardExtremumValue/2);
+			wfcF.extremumValue = Mathf.Clamp(frictionForwardExtremumValue-sqrVelx,0,frictionForwardExtremumValue);
+			wfcF.asymptoteValue = Mathf.Clamp(frictionForwardExtremumValue/2-sqrVelx/2,0,frictionForwardExtremumValue/2);
 		}
 
 		
@@ -190,9 +190,9 @@ public class TrailerControl : MonoBehaviour {
 		if (wfcS.asymptoteValue < frictionSidewaysMinValue / 2) wfcS.asymptoteValue = frictionSidewaysMinValue / 2;
 		
 		// WheelFrictionCurve is a struct, so each wheel gets its own copy.
-		foreach (WheelCollider wheenCol in wColAll) {
-			wheenCol.forwardFriction = wfcF;
-			wheenCol.sidewaysFriction = wfcS;
+		foreach (WheelCollider wCol in wColAll) {
+			wCol.forwardFriction = wfcF;
+			wCol.sidewaysFriction = wfcS;
 		}
 
 
